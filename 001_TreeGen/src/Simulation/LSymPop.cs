@@ -1,0 +1,50 @@
+using System.Drawing;
+
+namespace TreeGen.Simulation
+{
+    /// <summary>
+    /// Closes a bracket: tree building returns to the branch and state saved by the matching Push.
+    /// </summary>
+    public class LSymPop : LSymbol
+    {
+        public LSymPop()
+            : base(Roles.Pop)
+        {
+        }
+
+        public override Bitmap Image
+        {
+            get
+            {
+                // The label is centred on a rect_mask-sized area over the cyan tile, which Push
+                // also uses, so only the text tells them apart.
+                StringFormat format = new StringFormat();
+                format.Alignment = StringAlignment.Center;
+                format.LineAlignment = StringAlignment.Center;
+                RectangleF bounds = new RectangleF(0, 0, Properties.Resources.rect_mask.Width, Properties.Resources.rect_mask.Height);
+                Font f = new Font(FontFamily.GenericSansSerif, 10);
+
+                Bitmap bmp = Properties.Resources.rect_cyan;
+                using (Graphics grf = Graphics.FromImage(bmp))
+                    grf.DrawString("Pop", f, Brushes.Black, bounds, format);
+
+                return bmp;
+            }
+        }
+
+        /// <summary>
+        /// LSymPop has no fields of its own, so a fresh instance serves as the clone.
+        /// </summary>
+        public override LSymbol Clone()
+        {
+            LSymPop clone = new LSymPop();
+
+            return clone;
+        }
+
+        public override string ToString()
+        {
+            return "Pop";
+        }
+    }
+}

@@ -1,0 +1,50 @@
+using System.Drawing;
+using TreeMaker.Properties;
+
+namespace TreeMaker.Simulation
+{
+    public class LSymPush : LSymbol
+    {
+        public LSymPush()
+            : base(Roles.Push)
+        {
+        }
+
+        /// <summary>
+        /// Draws "Push" centred in a rectangle the size of rect_mask on the cyan tile. The text
+        /// sits centred on the tile only while both bitmaps have the same size.
+        /// </summary>
+        public override Bitmap Image
+        {
+            get
+            {
+                var format = new StringFormat();
+                format.Alignment = StringAlignment.Center;
+                format.LineAlignment = StringAlignment.Center;
+                var rect = new RectangleF(0, 0, Resources.rect_mask.Width, Resources.rect_mask.Height);
+                var font = new Font(FontFamily.GenericSansSerif, 10);
+                var bmp = Resources.rect_cyan;
+                using (var grx = Graphics.FromImage(bmp))
+                {
+                    grx.DrawString("Push", font, Brushes.Black, rect, format);
+                }
+                return bmp;
+            }
+        }
+
+        /// <summary>
+        /// Returns a fresh instance rather than a member copy. The Push role is all the constructor
+        /// sets.
+        /// </summary>
+        public override LSymbol Clone()
+        {
+            LSymPush push = new LSymPush();
+            return push;
+        }
+
+        public override string ToString()
+        {
+            return "Push";
+        }   
+    }
+}
