@@ -135,7 +135,7 @@ namespace TreeGen.Export
             // the visual scene.
             geomMesh.Items[0] = new polygons();
             ((polygons)geomMesh.Items[0]).material = "BarkMaterial";
-            ((polygons)geomMesh.Items[0]).count = (uint)vertices.Length / 2;
+            ((polygons)geomMesh.Items[0]).count = (uint)indices.Length / 3;
 
             // inputs
             ((polygons)geomMesh.Items[0]).input = new InputLocalOffset[3];
@@ -154,14 +154,13 @@ namespace TreeGen.Export
             ((polygons)geomMesh.Items[0]).input[2].set = 0;
 
             // data
-            string[] polygonData = new string[vertices.Length - 2];
+            string[] polygonData = new string[indices.Length / 3];
 
             // Each triangle reads three consecutive entries of indices and writes each entry three
             // times, because the VERTEX, NORMAL and TEXCOORD inputs use offsets 0, 1 and 2 with
-            // one shared index. Indices 4, 5, 6 give "4 4 4 5 5 5 6 6 6". vertices needs at least
-            // two entries and indices at least 3 × (vertices.Length − 2) entries, or the
-            // allocation or the read throws.
-            for (int i = 0; i < vertices.Length - 2; i++)
+            // one shared index. Indices 4, 5, 6 give "4 4 4 5 5 5 6 6 6". indices is the
+            // renderer's triangle list, so every whole triple is one triangle.
+            for (int i = 0; i < indices.Length / 3; i++)
             {
                 StringBuilder sb = new StringBuilder();
                 for (int j = i * 3; j < i * 3 + 3; j++)

@@ -199,6 +199,7 @@ namespace TreeGen.GUI
 			this.sliGeneration.Size = new System.Drawing.Size(133, 45);
 			this.sliGeneration.TabIndex = 20;
 			this.sliGeneration.Scroll += new System.EventHandler(this.sliGeneration_Scroll);
+			this.sliGeneration.ValueChanged += new System.EventHandler(this.sliGeneration_ValueChanged);
 			//
 			// labGeneration
 			//
@@ -218,6 +219,7 @@ namespace TreeGen.GUI
 			this.sliAge.TabIndex = 21;
 			this.sliAge.TickFrequency = 100;
 			this.sliAge.Scroll += new System.EventHandler(this.sliAge_Scroll);
+			this.sliAge.ValueChanged += new System.EventHandler(this.sliAge_ValueChanged);
 			//
 			// numIterations
 			//

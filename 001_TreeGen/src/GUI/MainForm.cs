@@ -14,6 +14,10 @@ using TreeGen.Export;
 using System.Runtime.Serialization;
 using System.Reflection;
 using TreeGen.Properties;
+using TreeMaker.Simulation;
+using TreeMaker.GUI;
+using TreeMaker.Visualization;
+using ObjLSystem = TreeGen.Simulation.ObjLSystem;
 
 namespace TreeGen.GUI
 {
@@ -314,7 +318,7 @@ namespace TreeGen.GUI
 			}
 			statNumCyl.Text = c.ToString();
 			statNumVert.Text = renderer.GetVertexCount().ToString();
-			renderer.Upload();
+			renderer.Update();
 			renderer.Render();
 		}
 		void LoadFile(string filename)
@@ -459,7 +463,7 @@ namespace TreeGen.GUI
 		void ogl_Resize(object sender, EventArgs e)
 		{
 			lockGL = true;
-			GL.Viewport(0, 0, this.Width, this.Height);
+			GL.Viewport(0, 0, ogl.Width, ogl.Height);
 			
 			// 45° field of view, with depth limited to the range 1 to 640.
 			Matrix4 persMat = Matrix4.CreatePerspectiveFieldOfView((float)Math.PI / 4.0f, ogl.AspectRatio, 1, 640);

@@ -1,4 +1,5 @@
 using System.Drawing;
+using TreeMaker.Simulation;
 
 namespace TreeGen.Simulation
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using OpenTK;
 using System.Diagnostics;
 using System.Collections;
+using TreeMaker.Simulation;
 
 namespace TreeGen.Simulation
 {

@@ -96,6 +96,7 @@ namespace TreeGen.Visualization {
 		}
 
 		public void SetAbsoluteTransform(Matrix4 m) {
+			transform = m;
 			// Normals go through the inverse transpose to stay perpendicular under non-uniform
 			// scale; m must be invertible.
 			Matrix4 mInv = Matrix4.Invert(m);

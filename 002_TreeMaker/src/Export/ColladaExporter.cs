@@ -1,5 +1,6 @@
 using Collada_1_4_1;
 using TreeMaker.Visualization;
+using TreeGen.Visualization;
 
 namespace TreeMaker.Export
 {

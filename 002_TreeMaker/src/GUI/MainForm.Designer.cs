@@ -54,7 +54,7 @@ namespace TreeMaker.GUI
             this.statAge = new System.Windows.Forms.ToolStripStatusLabel();
             this.groupBox3 = new System.Windows.Forms.GroupBox();
             this.bExport = new System.Windows.Forms.Button();
-            this.ogl = new TreeMaker.Visualization.MultisampledGLControl();
+            this.ogl = new TreeGen.Visualization.MultisampledGLControl();
             this.groupBox1.SuspendLayout();
             this.groupBox2.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.sliAge)).BeginInit();
@@ -380,7 +380,7 @@ namespace TreeMaker.GUI
         private System.Windows.Forms.ToolStripStatusLabel statNumCyl;
         private System.Windows.Forms.ToolStripStatusLabel toolStripStatusLabel2;
         private System.Windows.Forms.ToolStripStatusLabel statNumVert;
-        private Visualization.MultisampledGLControl ogl;
+        private TreeGen.Visualization.MultisampledGLControl ogl;
         private System.Windows.Forms.GroupBox groupBox3;
         private System.Windows.Forms.Button bExport;
         private System.Windows.Forms.Button bCalcSystem;

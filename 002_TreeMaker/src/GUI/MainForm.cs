@@ -13,6 +13,9 @@ using OpenTK;
 using OpenTK.Graphics.OpenGL;
 using TreeMaker.Properties;
 using TreeMaker.Simulation;
+using TreeGen.Simulation;
+using TreeGen.Visualization;
+using ObjLSystem = TreeMaker.Simulation.ObjLSystem;
 
 
 namespace TreeMaker.GUI

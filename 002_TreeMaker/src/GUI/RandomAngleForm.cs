@@ -1,6 +1,8 @@
 using System;
 using System.Windows.Forms;
 using TreeMaker.Simulation;
+using TreeGen.Simulation;
+using TreeGen.GUI;
 
 namespace TreeMaker.GUI
 {
@@ -121,14 +123,14 @@ namespace TreeMaker.GUI
 		private void InitializeComponent()
 		{
 			this.groupBox1 = new System.Windows.Forms.GroupBox();
-			this.fuzX = new TreeMaker.GUI.FuzzyFloatControl();
+			this.fuzX = new TreeGen.GUI.FuzzyFloatControl();
 			this.optX = new System.Windows.Forms.RadioButton();
 			this.bOK = new System.Windows.Forms.Button();
 			this.groupBox2 = new System.Windows.Forms.GroupBox();
-			this.fuzY = new TreeMaker.GUI.FuzzyFloatControl();
+			this.fuzY = new TreeGen.GUI.FuzzyFloatControl();
 			this.optY = new System.Windows.Forms.RadioButton();
 			this.groupBox3 = new System.Windows.Forms.GroupBox();
-			this.fuzZ = new TreeMaker.GUI.FuzzyFloatControl();
+			this.fuzZ = new TreeGen.GUI.FuzzyFloatControl();
 			this.optZ = new System.Windows.Forms.RadioButton();
 			this.groupBox1.SuspendLayout();
 			this.groupBox2.SuspendLayout();

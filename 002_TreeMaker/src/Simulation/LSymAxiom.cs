@@ -1,6 +1,7 @@
 using System.Xml.Serialization;
 using TreeMaker.Properties;
 using System.Drawing;
+using TreeGen.Simulation;
 
 namespace TreeMaker.Simulation
 {

@@ -2,6 +2,8 @@ using System;
 using System.Drawing;
 using System.Drawing.Design;
 using System.Xml.Serialization;
+using TreeGen.Simulation;
+using TreeMaker.Properties;
 
 namespace TreeMaker.Simulation
 {
@@ -58,6 +60,27 @@ namespace TreeMaker.Simulation
         public override string ToString()
         {
             return role.ToString() + "[" + Id + "]";
+        }
+
+        /// <summary>
+        /// Writes a label centred on a tile, in a font that shrinks until the label fits.
+        /// </summary>
+        protected static Bitmap DrawLabel(Bitmap tile, string text)
+        {
+            StringFormat format = new StringFormat();
+            format.Alignment = StringAlignment.Center;
+            format.LineAlignment = StringAlignment.Center;
+            RectangleF rect = new RectangleF(0, 0, Resources.rect_mask.Width, Resources.rect_mask.Height);
+            Font font = new Font(FontFamily.GenericSansSerif, 9);
+            using (Graphics g = Graphics.FromImage(tile))
+            {
+                while (g.MeasureString(text, font, rect.Size).Height >= rect.Height)
+                {
+                    font = new Font(FontFamily.GenericSansSerif, font.Size - 0.5f);
+                }
+                g.DrawString(text, font, Brushes.Black, rect, format);
+            }
+            return tile;
         }
     }
 }

@@ -5,6 +5,7 @@ using OpenTK;
 using OpenTK.Graphics.OpenGL;
 using System.Drawing;
 using System.Drawing.Imaging;
+using TreeGen.Visualization;
 
 namespace TreeMaker.Visualization
 {
