@@ -1,8 +1,9 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
-using System.Xml.Serialization;
 using OpenTK;
 using TreeGen.Simulation;
 using TreeGen.Visualization;
@@ -13,6 +14,9 @@ using Xunit;
 using LSymPush = TreeMaker.Simulation.LSymPush;
 using static SimulationTests;
 
+// The windows read and write their files in the working folder, so tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 public class GuiTests
 {
     static IEnumerable<T> All<T>(Control root)
@@ -22,6 +26,82 @@ public class GuiTests
             if (c is T) yield return (T)(object)c;
             foreach (T t in All<T>(c)) yield return t;
         }
+    }
+
+    static void InFolder(string name, Action act)
+    {
+        string dir = Path.Combine(Path.GetTempPath(), name);
+        if (Directory.Exists(dir)) Directory.Delete(dir, true);
+        Directory.CreateDirectory(dir);
+        string old = Environment.CurrentDirectory;
+        if (name == "treegen") File.Copy(Path.Combine(old, "drzewko3d.lsys"), Path.Combine(dir, "drzewko3d.lsys"));
+        Environment.CurrentDirectory = dir;
+        try { act(); }
+        finally { Environment.CurrentDirectory = old; }
+    }
+
+    static T Shown<T>(T form) where T : Form
+    {
+        form.Show();
+        for (int i = 0; i < 30; i++) { Application.DoEvents(); Thread.Sleep(10); }
+        return form;
+    }
+
+    static Control Find(Form form, string name)
+    {
+        return form.Controls.Find(name, true).Single();
+    }
+
+    [Fact]
+    public void TreeGenStartsWithTheShippedTreeAndKeepsItsSettings()
+    {
+        InFolder("treegen", () =>
+        {
+            var form = Shown(new TreeGen.GUI.MainForm());
+            var stat = (StatusStrip)Find(form, "stat");
+            Assert.Equal("121", stat.Items["statNumCyl"].Text);
+            Assert.Equal((121 * 19).ToString(), stat.Items["statNumVert"].Text);
+            var age = (TrackBar)Find(form, "sliAge");
+            age.Value = 500;
+            Assert.Equal("Wiek: 500", Find(form, "labAge").Text);
+            ((TrackBar)Find(form, "sliGeneration")).Value = 1;
+            Assert.Equal("Generacja: 1", Find(form, "labGeneration").Text);
+            ((NumericUpDown)Find(form, "numIterations")).Value = 3;
+            form.Close();
+
+            Assert.Equal("3", File.ReadAllLines("settings.txt")[0]);
+            form = Shown(new TreeGen.GUI.MainForm());
+            Assert.Equal(3, ((NumericUpDown)Find(form, "numIterations")).Value);
+            form.Close();
+        });
+    }
+
+    [Fact]
+    public void TreeMakerStartsFromItsSettingsAndWritesThemOnClose()
+    {
+        InFolder("treemaker", () =>
+        {
+            var form = Shown(new TreeMaker.GUI.MainForm());
+            Assert.Equal(4, ((NumericUpDown)Find(form, "numIterations")).Value);
+            Assert.False(Find(form, "bShowGraph").Visible);
+            form.Close();
+
+            File.WriteAllText("settings.xml", File.ReadAllText("settings.xml").Replace("<Iterations>4<", "<Iterations>6<")
+                .Replace("<ShowDebug>false<", "<ShowDebug>true<").Replace("<CylSides>8<", "<CylSides>5<").Replace("<ViewZoom>10<", "<ViewZoom>7<"));
+            form = Shown(new TreeMaker.GUI.MainForm());
+            Assert.Equal(6, ((NumericUpDown)Find(form, "numIterations")).Value);
+            Assert.True(Find(form, "bShowGraph").Visible);
+            form.Close();
+            string written = File.ReadAllText("settings.xml");
+            Assert.Contains("<CylSides>5<", written);
+            Assert.Contains("<ViewZoom>7<", written);
+
+            // A file that does not parse gives the defaults.
+            File.WriteAllText("settings.xml", "<SettingsClass><Iterations>");
+            form = Shown(new TreeMaker.GUI.MainForm());
+            Assert.Equal(4, ((NumericUpDown)Find(form, "numIterations")).Value);
+            form.Close();
+        });
     }
 
     [Fact]
@@ -63,21 +143,6 @@ public class GuiTests
     static string Kinds(RuleBuilder builder)
     {
         return string.Join(" ", builder.Productions[0].RightSide.Select(s => s.Role));
-    }
-
-    [Fact]
-    public void SettingsRoundTripThroughSettingsXml()
-    {
-        var settings = new SettingsClass { AutoRad = false, RadMin = 0.05f, RadMax = 0.5f, CylSides = 5, ShowDebug = true,
-            ViewPan = new Vector2(1, 2), ViewRotation = new Vector2(0.5f, -0.25f), ViewZoom = 7, Iterations = 6 };
-        var serializer = new XmlSerializer(settings.GetType());
-        using (var stream = new FileStream("settings.xml", FileMode.Create)) serializer.Serialize(stream, settings);
-        SettingsClass read;
-        using (var stream = new FileStream("settings.xml", FileMode.Open)) read = (SettingsClass)serializer.Deserialize(stream);
-
-        Assert.Equal(new object[] { false, 0.05f, 0.5f, 5, true, new Vector2(1, 2), new Vector2(0.5f, -0.25f), 7f, 6 },
-            new object[] { read.AutoRad, read.RadMin, read.RadMax, read.CylSides, read.ShowDebug, read.ViewPan, read.ViewRotation, read.ViewZoom, read.Iterations });
-        Assert.InRange(new SettingsClass().Iterations, 1, 20);
     }
 
     [Fact]

@@ -192,8 +192,11 @@ namespace TreeMaker.GUI
         {
             SymbolIcon icon = (SymbolIcon)sender;
             dragStart = e.Location;
-            // Palette tiles are only copied, never edited.
-            if (icon.Parent != palette) Select(icon);
+            // Palette tiles are only copied, never edited. A clicked tile takes the focus from
+            // the editors, so that Delete acts on it.
+            if (icon.Parent == palette) return;
+            ActiveControl = icon;
+            Select(icon);
         }
 
         private void Icon_MouseMove(object sender, MouseEventArgs e)
