@@ -77,6 +77,22 @@ public class GuiTests
     }
 
     [Fact]
+    public void TreeGenStartsWhenItsRulesFileIsNotXml()
+    {
+        InFolder("treegen-bad", () =>
+        {
+            File.WriteAllText("drzewko3d.lsys", "not xml");
+            // The window loop hands an escaped exception to this event instead of throwing it.
+            Exception thrown = null;
+            ThreadExceptionEventHandler keep = (s, e) => thrown = e.Exception;
+            Application.ThreadException += keep;
+            try { Shown(new TreeGen.GUI.MainForm()).Close(); }
+            finally { Application.ThreadException -= keep; }
+            Assert.Null(thrown);
+        });
+    }
+
+    [Fact]
     public void TreeMakerStartsFromItsSettingsAndWritesThemOnClose()
     {
         InFolder("treemaker", () =>

@@ -345,7 +345,7 @@ namespace TreeGen.GUI
 				// On an unreadable file, fall back to a fresh one-rule system.
 				bNewFile_Click(null, null);
 			}
-			catch (SerializationException se)
+			catch (InvalidOperationException se)
 			{
 				Program.Log("błąd deserializacji");
 				Program.Log(se.Message);

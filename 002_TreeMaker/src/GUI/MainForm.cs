@@ -378,7 +378,7 @@ namespace TreeMaker.GUI
                 // Access errors fall back to the same single-rule system as the New button.
                 bNewFile_Click(null,null);
             }
-            catch (SerializationException ex)
+            catch (InvalidOperationException ex)
             {
 
                 Program.Log("błąd deserializacji");
