@@ -33,6 +33,8 @@ public class ExportTests
         Assert.Equal(vertices.Length * 3, arrays["Obj1-Position-array"].Length);
         Assert.Equal(vertices.Length * 3, arrays["Obj1-Normal-array"].Length);
         Assert.Equal(vertices.Length * 2, arrays["Obj1-UV0-array"].Length);
+        // The texture wraps once around: the seam vertex, the ninth, ends at u = 1.
+        Assert.Equal(1, arrays["Obj1-UV0-array"][8 * 2], 4);
         Assert.Equal(2, arrays["Obj1-Position-array"][a.GetVertices().Length * 3 + 1], 4);
 
         var polygons = doc.Descendants(C + "polygons").Single();

@@ -2,8 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using System.Xml.Serialization;
 using OpenTK;
 using TreeGen.Simulation;
 using TreeGen.Visualization;
@@ -77,7 +79,7 @@ public class GuiTests
     }
 
     [Fact]
-    public void TreeGenStartsWhenItsRulesFileIsNotXml()
+    public void RulesFilesThatDoNotLoadKeepTheWindowOpen()
     {
         InFolder("treegen-bad", () =>
         {
@@ -86,7 +88,19 @@ public class GuiTests
             Exception thrown = null;
             ThreadExceptionEventHandler keep = (s, e) => thrown = e.Exception;
             Application.ThreadException += keep;
-            try { Shown(new TreeGen.GUI.MainForm()).Close(); }
+            try
+            {
+                Shown(new TreeGen.GUI.MainForm()).Close();
+                Assert.Null(thrown);
+
+                // Rules without an axiom, at TreeGen's start and through TreeMaker's Wczytaj.
+                using (var file = File.Create("drzewko3d.lsys"))
+                    new XmlSerializer(typeof(List<Production>)).Serialize(file, new List<Production> { Rule(Var("A"), F(1)) });
+                Shown(new TreeGen.GUI.MainForm()).Close();
+                var maker = Shown(new TreeMaker.GUI.MainForm());
+                typeof(TreeMaker.GUI.MainForm).GetMethod("LoadFile", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(maker, new object[] { "drzewko3d.lsys" });
+                maker.Close();
+            }
             finally { Application.ThreadException -= keep; }
             Assert.Null(thrown);
         });

@@ -91,6 +91,11 @@ public class SimulationTests
         var turned = first.Children[0].Value;
         Vector3 tip = turned.Position + Vector3.Transform(Vector3.UnitY * turned.Length, turned.RotationQuat);
         Assert.True(Math.Abs(tip.Z) > 0.9f);
+
+        // A generation with no branch of its own counts 0.
+        var nested = new GenLSystem(Sentence(F(1), new LSymPush(), new LSymPush(), F(1), new LSymPop(), new LSymPop()), new List<Production>());
+        nested.GetTree();
+        Assert.Equal(new[] { 1, 0, 1 }, nested.Generations);
     }
 
     [Fact]
@@ -105,6 +110,10 @@ public class SimulationTests
         Assert.Equal(2, ls.MaxAge);
         Assert.Equal(new Vector3(0, 1, 0), tree.Children[1].Value.Position);
         Assert.Equal(2f, tree.Children[1].Value.Length);
+
+        // A bracket that holds the first branch: the branch after it hangs under the root.
+        tree = new MakerLSystem(Sentence(new LSymPush(), F(2), new LSymPop(), F(1)), new List<Production>()).GetTree();
+        Assert.Equal(1f, tree.Children.Single().Value.Length);
     }
 
     [Fact]

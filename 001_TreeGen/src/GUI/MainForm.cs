@@ -111,7 +111,8 @@ namespace TreeGen.GUI
 			SaveFileDialog d = new SaveFileDialog();
 			d.Filter = "L-Systemy (*.lsys)|*.lsys";
 			DialogResult r = d.ShowDialog();
-			if (r != System.Windows.Forms.DialogResult.Cancel)
+			// After a rules file fails to load there are no rules, and nothing is written.
+			if (r != System.Windows.Forms.DialogResult.Cancel && allProductions != null)
 			{
 				Stream file = null;
 				try
@@ -120,7 +121,7 @@ namespace TreeGen.GUI
 					file = new FileStream(d.FileName, FileMode.Create, FileAccess.Write, FileShare.None);
 					xmls.Serialize(file, allProductions);
 				}
-				catch (SerializationException se)
+				catch (Exception se) when (se is InvalidOperationException || se is IOException || se is UnauthorizedAccessException)
 				{
 					Program.Log("błąd serializacji");
 					Program.Log(se.Message);
@@ -243,6 +244,7 @@ namespace TreeGen.GUI
 					{
 						Cylinder c = new Cylinder(1, 1, 8);
 						allCylinders.Add(child.Value.Num, c);
+						toAdd.Add(child);
 					}
 				}
 			}
@@ -349,6 +351,11 @@ namespace TreeGen.GUI
 			{
 				Program.Log("błąd deserializacji");
 				Program.Log(se.Message);
+			}
+			catch (InvalidDataException ide)
+			{
+				// Rules without an axiom are kept for the editor, and the last tree stays.
+				Program.Log(ide.Message);
 			}
 			finally
 			{

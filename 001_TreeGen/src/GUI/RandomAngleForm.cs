@@ -17,13 +17,13 @@ namespace TreeGen.GUI {
             fuzY.Value = vect.Y;
             fuzZ.Value = vect.Z;
 
-            // Checking a button runs its handler, which moves the range onto that axis. With all
-            // axes zero, no button is checked.
+            // Only the first nonzero axis is checked, so its handler moves nothing and the other
+            // ranges are kept. With all axes zero, no button is checked.
             if (vect.X.Min != 0.0f || vect.X.Max != 0.0f)
                 optX.Checked = true;
-            if (vect.Y.Min != 0.0f || vect.Y.Max != 0.0f)
+            else if (vect.Y.Min != 0.0f || vect.Y.Max != 0.0f)
                 optY.Checked = true;
-            if (vect.Z.Min != 0.0f || vect.Z.Max != 0.0f)
+            else if (vect.Z.Min != 0.0f || vect.Z.Max != 0.0f)
                 optZ.Checked = true;
         }
 

@@ -23,12 +23,16 @@ namespace TreeGen.Simulation
                 StringFormat format = new StringFormat();
                 format.Alignment = StringAlignment.Center;
                 format.LineAlignment = StringAlignment.Center;
-                RectangleF bounds = new RectangleF(0, 0, Properties.Resources.rect_mask.Width, Properties.Resources.rect_mask.Height);
+                RectangleF bounds;
+                using (Bitmap mask = Properties.Resources.rect_mask)
+                    bounds = new RectangleF(0, 0, mask.Width, mask.Height);
                 Font f = new Font(FontFamily.GenericSansSerif, 10);
                 
                 Bitmap bmp = Properties.Resources.rect_cyan;
                 using(Graphics grf = Graphics.FromImage(bmp))
                     grf.DrawString("Push", f, Brushes.Black, bounds, format);
+                f.Dispose();
+                format.Dispose();
                 
                 return bmp;
             }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using OpenTK;
 using System.Diagnostics;
 using System.Collections;
+using System.Linq;
 using TreeMaker.Simulation;
 
 namespace TreeGen.Simulation
@@ -191,12 +192,12 @@ namespace TreeGen.Simulation
                 }
             }
 
-            this.generationCounts = new int[generationCounts.Count];
-            // Index i reads key i, so every generation from 0 to the count minus one needs at
-            // least one branch, or the lookup throws.
-            for (int i = 0; i < generationCounts.Count; i++)
+            this.generationCounts = new int[generationCounts.Count == 0 ? 0 : generationCounts.Keys.Max() + 1];
+            // Index i reads key i. A generation with no branch of its own, as the middle one in
+            // F [ [ F ] ], counts 0.
+            for (int i = 0; i < this.generationCounts.Length; i++)
             {
-                this.generationCounts[i] = generationCounts[i];
+                generationCounts.TryGetValue(i, out this.generationCounts[i]);
             }
 
             Trace.WriteLine(stopwatch.ElapsedMilliseconds + "ms");

@@ -47,14 +47,14 @@ namespace TreeGen.Visualization {
 
 			// Texture
 			for(int i = 0; i < verts.Length / 2; i++) {
-				float u = i / ((float)verts.Length / 2.0f);
+				float u = i / (float)rSegments;
 				verts[i].TexCoord = new Vector2(u, 2);
 				verts[i + verts.Length / 2].TexCoord = new Vector2(u, 0);
 			}
 
 			// Construct the body of the cylinder
-			indices = new uint[6 * (rSegments + 1) + 3 * (rSegments)];
-			for(uint i = 0; i < rSegments + 1; i++) {
+			indices = new uint[6 * (rSegments) + 3 * (rSegments)];
+			for(uint i = 0; i < rSegments; i++) {
 				indices[6 * i] = i;
 				indices[6 * i + 1] = i + 1;
 				indices[6 * i + 2] = i + rSegments + 1;
@@ -72,7 +72,7 @@ namespace TreeGen.Visualization {
 			verts[topCenterIndex].Normal = Vector3.UnitY; // Doesn't matter anyway
 			verts[topCenterIndex].TexCoord = new Vector2(0.5f, -1);
 
-			uint indicesIndex = 6 * (rSegments + 1);
+			uint indicesIndex = 6 * (rSegments);
 			uint topOffset = (uint)(verts.Length - 1) / 2;
 			// The last triangle reaches the repeated seam vertex, which closes the cap.
 			for(uint i = 0; i < rSegments; i++) {

@@ -150,7 +150,8 @@ namespace TreeMaker.GUI
             o.Filter = "L-Systemy (*.lsys)|*.lsys";
             DialogResult res = o.ShowDialog();
 
-            if (res != DialogResult.Cancel)
+            // After a rules file fails to load there are no rules, and nothing is written.
+            if (res != DialogResult.Cancel && allProductions != null)
             {
                 Stream fileStream = null;
                 try
@@ -159,7 +160,7 @@ namespace TreeMaker.GUI
                     fileStream = new FileStream(o.FileName, FileMode.Create, FileAccess.Write, FileShare.None);
                     serializer.Serialize(fileStream, allProductions);
                 }
-                catch (SerializationException ex)
+                catch (Exception ex) when (ex is InvalidOperationException || ex is IOException || ex is UnauthorizedAccessException)
                 {
 
                     Program.Log("błąd serializacji");
@@ -382,6 +383,11 @@ namespace TreeMaker.GUI
             {
 
                 Program.Log("błąd deserializacji");
+                Program.Log(ex.Message);
+            }
+            catch (InvalidDataException ex)
+            {
+                // Rules without an axiom are kept for the editor, and the last tree stays.
                 Program.Log(ex.Message);
             }
             finally

@@ -36,12 +36,12 @@ namespace TreeMaker.GUI
 			fuzX.Value = vect.X;
 			fuzY.Value = vect.Y;
 			fuzZ.Value = vect.Z;
-			// Setting Checked raises CheckedChanged, which moves the range and enables only that
-			// control. With all three ranges zero, nothing is checked and every control stays
-			// enabled.
+			// Only the first nonzero axis is checked. Its CheckedChanged enables only that control
+			// and moves nothing, so the other ranges are kept. With all three ranges zero, nothing
+			// is checked and every control stays enabled.
 			if( vect.X.Min != 0f || vect.X.Max != 0f ) optX.Checked = true;
-			if( vect.Y.Min != 0f || vect.Y.Max != 0f ) optY.Checked = true;
-			if( vect.Z.Min != 0f || vect.Z.Max != 0f ) optZ.Checked = true;
+			else if( vect.Y.Min != 0f || vect.Y.Max != 0f ) optY.Checked = true;
+			else if( vect.Z.Min != 0f || vect.Z.Max != 0f ) optZ.Checked = true;
 		}
 
 		private void bOK_Click( object sender, EventArgs e )

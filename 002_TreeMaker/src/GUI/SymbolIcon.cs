@@ -33,17 +33,23 @@ namespace TreeMaker.GUI
             Symbol = sym;
             // The icon takes the size of the symbol's bitmap, so its size is fixed when it is
             // created.
-            Size = sym.Image.Size;
+            using (Bitmap symImg = sym.Image)
+                Size = symImg.Size;
             //icons are draggable
             AllowDrop = true;
         }
         private void DoubleBufferedPanel_Paint(object sender, PaintEventArgs e)
         {
-            Bitmap symImg = Symbol.Image;
-            e.Graphics.DrawImage(symImg, 0, 0, symImg.Width, symImg.Height);
-            // The mask is drawn after the symbol image and stretched to its size, so the highlight
-            // sits on top.
-            if(selected)e.Graphics.DrawImage(Resources.rect_mask, 0, 0, symImg.Width, symImg.Height);
+            // Image and the mask give new bitmaps on each read, so each paint releases its own.
+            using (Bitmap symImg = Symbol.Image)
+            {
+                e.Graphics.DrawImage(symImg, 0, 0, symImg.Width, symImg.Height);
+                // The mask is drawn after the symbol image and stretched to its size, so the
+                // highlight sits on top.
+                if(selected)
+                    using (Bitmap mask = Resources.rect_mask)
+                        e.Graphics.DrawImage(mask, 0, 0, symImg.Width, symImg.Height);
+            }
         }
 
         public SymbolIcon Clone()

@@ -25,7 +25,9 @@ namespace TreeMaker.Simulation
                 stringFormat.LineAlignment = StringAlignment.Center;
                 // Text is laid out in a rectangle the size of the selection mask, so it is centred
                 // in the same area that SymbolIcon highlights.
-                RectangleF rect = new RectangleF(0, 0, Resources.rect_mask.Width, Resources.rect_mask.Height);
+                RectangleF rect;
+                using (Bitmap mask = Resources.rect_mask)
+                    rect = new RectangleF(0, 0, mask.Width, mask.Height);
                 Font font = new Font(FontFamily.GenericSansSerif, 10);
 
                 // A labelled bitmap is built on every read of Image, and SymbolIcon reads Image on
@@ -35,6 +37,8 @@ namespace TreeMaker.Simulation
                 {
                     g.DrawString("Axiom", font, Brushes.Black, rect, stringFormat);
                 }
+                font.Dispose();
+                stringFormat.Dispose();
                 return bmp;
             }
         }
@@ -71,7 +75,9 @@ namespace TreeMaker.Simulation
                 StringFormat stringFormat = new StringFormat();
                 stringFormat.Alignment = StringAlignment.Center;
                 stringFormat.LineAlignment = StringAlignment.Center;
-                RectangleF rect = new RectangleF(0, 0, Resources.rect_mask.Width, Resources.rect_mask.Height);
+                RectangleF rect;
+                using (Bitmap mask = Resources.rect_mask)
+                    rect = new RectangleF(0, 0, mask.Width, mask.Height);
                 Font size = new Font(FontFamily.GenericSansSerif, 9);
 
                 Bitmap bmp = Resources.rect_green;
@@ -82,11 +88,15 @@ namespace TreeMaker.Simulation
                     // the tile. For example, starting at 9 pt it tries 8.5, then 8, and so on.
                     while (stringSize.Height >= rect.Height)
                     {
-                        size = new Font(FontFamily.GenericSansSerif, size.Size - 0.5f);
+                        Font smaller = new Font(FontFamily.GenericSansSerif, size.Size - 0.5f);
+                        size.Dispose();
+                        size = smaller;
                         stringSize = g.MeasureString("Angle\n" + Angle.ToString(), size, rect.Size);
                     }
                     g.DrawString("Angle\n" + Angle.ToString(), size, Brushes.Black, rect, stringFormat);
                 }
+                size.Dispose();
+                stringFormat.Dispose();
                 return bmp;
             }
         }

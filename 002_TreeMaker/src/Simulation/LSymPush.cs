@@ -21,13 +21,17 @@ namespace TreeMaker.Simulation
                 var format = new StringFormat();
                 format.Alignment = StringAlignment.Center;
                 format.LineAlignment = StringAlignment.Center;
-                var rect = new RectangleF(0, 0, Resources.rect_mask.Width, Resources.rect_mask.Height);
+                RectangleF rect;
+                using (var mask = Resources.rect_mask)
+                    rect = new RectangleF(0, 0, mask.Width, mask.Height);
                 var font = new Font(FontFamily.GenericSansSerif, 10);
                 var bmp = Resources.rect_cyan;
                 using (var grx = Graphics.FromImage(bmp))
                 {
                     grx.DrawString("Push", font, Brushes.Black, rect, format);
                 }
+                font.Dispose();
+                format.Dispose();
                 return bmp;
             }
         }

@@ -70,16 +70,22 @@ namespace TreeMaker.Simulation
             StringFormat format = new StringFormat();
             format.Alignment = StringAlignment.Center;
             format.LineAlignment = StringAlignment.Center;
-            RectangleF rect = new RectangleF(0, 0, Resources.rect_mask.Width, Resources.rect_mask.Height);
+            RectangleF rect;
+            using (Bitmap mask = Resources.rect_mask)
+                rect = new RectangleF(0, 0, mask.Width, mask.Height);
             Font font = new Font(FontFamily.GenericSansSerif, 9);
             using (Graphics g = Graphics.FromImage(tile))
             {
                 while (g.MeasureString(text, font, rect.Size).Height >= rect.Height)
                 {
-                    font = new Font(FontFamily.GenericSansSerif, font.Size - 0.5f);
+                    Font smaller = new Font(FontFamily.GenericSansSerif, font.Size - 0.5f);
+                    font.Dispose();
+                    font = smaller;
                 }
                 g.DrawString(text, font, Brushes.Black, rect, format);
             }
+            font.Dispose();
+            format.Dispose();
             return tile;
         }
     }

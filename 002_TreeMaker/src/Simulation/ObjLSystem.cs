@@ -92,6 +92,7 @@ namespace TreeMaker.Simulation
         {
             Trace.Write("Generowanie drzewa... ");
             stopwatch.Restart();
+            MaxAge = 0;
 
             Stack<TreeElement<BranchData>> elementStack = new Stack<TreeElement<BranchData>>();
             Stack<BranchData> dataStack = new Stack<BranchData>();
@@ -166,7 +167,9 @@ namespace TreeMaker.Simulation
                         }
                         else
                         {
-                            lastElement.Children.Add(newElement);
+                            // After a Pop back to before the first branch there is no last
+                            // element, and the branch hangs under the root.
+                            (lastElement ?? tree).Children.Add(newElement);
                             lastElement = newElement;
                         }
 

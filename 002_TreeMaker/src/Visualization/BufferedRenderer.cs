@@ -138,8 +138,8 @@ namespace TreeMaker.Visualization
         /// <returns>an integer handle to the GL texture</returns>
         public int LoadTexture(string filename)
         {
-            Bitmap bmp = new Bitmap(filename);
-            return LoadTexture(bmp);
+            using (Bitmap bmp = new Bitmap(filename))
+                return LoadTexture(bmp);
         }
         /// <summary>
         /// Load a texture from a bitmap image
@@ -275,6 +275,7 @@ namespace TreeMaker.Visualization
             // Bitmap rejects a zero width or height. A new bitmap discards any text that has not
             // yet been rendered.
             if (newW * newH == 0) return;
+            bmp.Dispose();
             bmp = new Bitmap(newW, newH);
         }
 
