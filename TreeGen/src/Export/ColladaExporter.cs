@@ -22,102 +22,102 @@ namespace TreeGen.Export
             #region Make Geometry
 
             // make sources
-            sourceTechnique_common src1_tech = new sourceTechnique_common();
-            src1_tech.accessor = new accessor();
+            sourceTechnique_common csTechPosition = new sourceTechnique_common();
+            csTechPosition.accessor = new accessor();
             // Accessor counts are per vertex; the float_array counts are that times the stride.
             // For example, 100 vertices give 300 floats for positions and normals and 200 for UVs.
-            src1_tech.accessor.count = (uint)vertices.Length;
-            src1_tech.accessor.stride = 3;
-            src1_tech.accessor.param = new param[3];
-            src1_tech.accessor.param[0] = new param();
-            src1_tech.accessor.param[0].name = "X";
-            src1_tech.accessor.param[0].type = "float";
-            src1_tech.accessor.param[1] = new param();
-            src1_tech.accessor.param[1].name = "Y";
-            src1_tech.accessor.param[1].type = "float";
-            src1_tech.accessor.param[2] = new param();
-            src1_tech.accessor.param[2].name = "Z";
-            src1_tech.accessor.param[2].type = "float";
+            csTechPosition.accessor.count = (uint)vertices.Length;
+            csTechPosition.accessor.stride = 3;
+            csTechPosition.accessor.param = new param[3];
+            csTechPosition.accessor.param[0] = new param();
+            csTechPosition.accessor.param[0].name = "X";
+            csTechPosition.accessor.param[0].type = "float";
+            csTechPosition.accessor.param[1] = new param();
+            csTechPosition.accessor.param[1].name = "Y";
+            csTechPosition.accessor.param[1].type = "float";
+            csTechPosition.accessor.param[2] = new param();
+            csTechPosition.accessor.param[2].name = "Z";
+            csTechPosition.accessor.param[2].type = "float";
             // Each accessor source must be "#" plus the id of its float_array; renaming only one
             // side breaks the link.
-            src1_tech.accessor.source = "#Obj1-Position-array";
+            csTechPosition.accessor.source = "#Obj1-Position-array";
 
-            sourceTechnique_common src2_tech = new sourceTechnique_common();
-            src2_tech.accessor = new accessor();
-            src2_tech.accessor.count = (uint)vertices.Length;
-            src2_tech.accessor.stride = 3;
-            src2_tech.accessor.param = new param[3];
-            src2_tech.accessor.param[0] = new param();
-            src2_tech.accessor.param[0].name = "X";
-            src2_tech.accessor.param[0].type = "float";
-            src2_tech.accessor.param[1] = new param();
-            src2_tech.accessor.param[1].name = "Y";
-            src2_tech.accessor.param[1].type = "float";
-            src2_tech.accessor.param[2] = new param();
-            src2_tech.accessor.param[2].name = "Z";
-            src2_tech.accessor.param[2].type = "float";
-            src2_tech.accessor.source = "#Obj1-Normal-array";
+            sourceTechnique_common csTechNormal = new sourceTechnique_common();
+            csTechNormal.accessor = new accessor();
+            csTechNormal.accessor.count = (uint)vertices.Length;
+            csTechNormal.accessor.stride = 3;
+            csTechNormal.accessor.param = new param[3];
+            csTechNormal.accessor.param[0] = new param();
+            csTechNormal.accessor.param[0].name = "X";
+            csTechNormal.accessor.param[0].type = "float";
+            csTechNormal.accessor.param[1] = new param();
+            csTechNormal.accessor.param[1].name = "Y";
+            csTechNormal.accessor.param[1].type = "float";
+            csTechNormal.accessor.param[2] = new param();
+            csTechNormal.accessor.param[2].name = "Z";
+            csTechNormal.accessor.param[2].type = "float";
+            csTechNormal.accessor.source = "#Obj1-Normal-array";
 
-            sourceTechnique_common src3_tech = new sourceTechnique_common();
-            src3_tech.accessor = new accessor();
-            src3_tech.accessor.count = (uint)vertices.Length;
+            sourceTechnique_common csTechUv0 = new sourceTechnique_common();
+            csTechUv0.accessor = new accessor();
+            csTechUv0.accessor.count = (uint)vertices.Length;
             // UVs have two components (S, T), so both stride and param count are 2.
-            src3_tech.accessor.stride = 2;
-            src3_tech.accessor.param = new param[2];
-            src3_tech.accessor.param[0] = new param();
-            src3_tech.accessor.param[0].name = "S";
-            src3_tech.accessor.param[0].type = "float";
-            src3_tech.accessor.param[1] = new param();
-            src3_tech.accessor.param[1].name = "T";
-            src3_tech.accessor.param[1].type = "float";
-            src3_tech.accessor.source = "#Obj1-UV0-array";
+            csTechUv0.accessor.stride = 2;
+            csTechUv0.accessor.param = new param[2];
+            csTechUv0.accessor.param[0] = new param();
+            csTechUv0.accessor.param[0].name = "S";
+            csTechUv0.accessor.param[0].type = "float";
+            csTechUv0.accessor.param[1] = new param();
+            csTechUv0.accessor.param[1].name = "T";
+            csTechUv0.accessor.param[1].type = "float";
+            csTechUv0.accessor.source = "#Obj1-UV0-array";
 
             mesh geomMesh = new mesh();
             geomMesh.source = new source[3];
-            float_array temp_source1 = new float_array();
-            temp_source1.id = "Obj1-Position-array";
-            temp_source1.Values = new double[vertices.Length * 3];
-            temp_source1.count = (uint)vertices.Length * 3;
+            float_array floatArray0 = new float_array();
+            floatArray0.id = "Obj1-Position-array";
+            floatArray0.Values = new double[vertices.Length * 3];
+            floatArray0.count = (uint)vertices.Length * 3;
             for (int i = 0; i < vertices.Length; i++)
             {
-                temp_source1.Values[i * 3] = vertices[i].Position.X;
-                temp_source1.Values[i * 3 + 1] = vertices[i].Position.Y;
-                temp_source1.Values[i * 3 + 2] = vertices[i].Position.Z;
+                floatArray0.Values[i * 3] = vertices[i].Position.X;
+                floatArray0.Values[i * 3 + 1] = vertices[i].Position.Y;
+                floatArray0.Values[i * 3 + 2] = vertices[i].Position.Z;
             }
             geomMesh.source[0] = new source();
             geomMesh.source[0].id = "Obj1-Position";
-            geomMesh.source[0].technique_common = src1_tech;
-            geomMesh.source[0].Item = temp_source1;
+            geomMesh.source[0].technique_common = csTechPosition;
+            geomMesh.source[0].Item = floatArray0;
 
-            float_array temp_source2 = new float_array();
-            temp_source2.id = "Obj1-Normal-array";
-            temp_source2.Values = new double[vertices.Length * 3];
-            temp_source2.count = (uint)vertices.Length * 3;
+            float_array floatArray1 = new float_array();
+            floatArray1.id = "Obj1-Normal-array";
+            floatArray1.Values = new double[vertices.Length * 3];
+            floatArray1.count = (uint)vertices.Length * 3;
             for (int i = 0; i < vertices.Length; i++)
             {
-                temp_source2.Values[i * 3] = vertices[i].Normal.X;
-                temp_source2.Values[i * 3 + 1] = vertices[i].Normal.Y;
-                temp_source2.Values[i * 3 + 2] = vertices[i].Normal.Z;
+                floatArray1.Values[i * 3] = vertices[i].Normal.X;
+                floatArray1.Values[i * 3 + 1] = vertices[i].Normal.Y;
+                floatArray1.Values[i * 3 + 2] = vertices[i].Normal.Z;
             }
             geomMesh.source[1] = new source();
             geomMesh.source[1].id = "Obj1-Normal";
-            geomMesh.source[1].technique_common = src2_tech;
-            geomMesh.source[1].Item = temp_source2;
+            geomMesh.source[1].technique_common = csTechNormal;
+            geomMesh.source[1].Item = floatArray1;
 
-            float_array temp_source3 = new float_array();
-            temp_source3.id = "Obj1-UV0-array";
-            temp_source3.Values = new double[vertices.Length * 2];
-            temp_source3.count = (uint)vertices.Length * 2;
+            float_array floatArray2 = new float_array();
+            floatArray2.id = "Obj1-UV0-array";
+            floatArray2.Values = new double[vertices.Length * 2];
+            floatArray2.count = (uint)vertices.Length * 2;
             for (int i = 0; i < vertices.Length; i++)
             {
                 // Only X and Y of TexCoord are written, matching the two-component accessor.
-                temp_source3.Values[i * 2] = vertices[i].TexCoord.X;
-                temp_source3.Values[i * 2 + 1] = vertices[i].TexCoord.Y;
+                floatArray2.Values[i * 2] = vertices[i].TexCoord.X;
+                floatArray2.Values[i * 2 + 1] = vertices[i].TexCoord.Y;
             }
             geomMesh.source[2] = new source();
             geomMesh.source[2].id = "Obj1-UV0";
-            geomMesh.source[2].technique_common = src3_tech;
-            geomMesh.source[2].Item = temp_source3;
+            geomMesh.source[2].technique_common = csTechUv0;
+            geomMesh.source[2].Item = floatArray2;
 
             // vertices
             geomMesh.vertices = new Collada_1_4_1.vertices();
@@ -177,61 +177,59 @@ namespace TreeGen.Export
 
 
             // connect parts
-            library_geometries lib1 = new library_geometries();
-            lib1.geometry = new geometry[1];
-            lib1.geometry[0] = new geometry();
+            library_geometries libgeo = new library_geometries();
+            libgeo.geometry = new geometry[1];
+            libgeo.geometry[0] = new geometry();
             // This id is what the instance_geometry url "#Obj1" resolves to.
-            lib1.geometry[0].id = "Obj1";
-            lib1.geometry[0].name = "Obj1";
-            lib1.geometry[0].Item = geomMesh;
+            libgeo.geometry[0].id = "Obj1";
+            libgeo.geometry[0].name = "Obj1";
+            libgeo.geometry[0].Item = geomMesh;
 
             #endregion
             #region Make Images
-            library_images lib0 = new library_images();
-            lib0.image = new image[1];
-            lib0.image[0] = new image();
+            library_images libimg = new library_images();
+            libimg.image = new image[1];
+            libimg.image[0] = new image();
             // The chained assignment gives name and id the same string; the effect texture refers
             // to the image by this id.
-            lib0.image[0].name =
-            lib0.image[0].id = "bark-bitmap";
-            lib0.image[0].Item = "file://" + textureFilename;
+            libimg.image[0].name =
+            libimg.image[0].id = "bark-bitmap";
+            libimg.image[0].Item = "file://" + textureFilename;
             #endregion
             #region Make Materials
-            library_materials lib2 = new library_materials();
-            lib2.material = new material[1];
-            lib2.material[0] = new material();
-            lib2.material[0].name =
-            lib2.material[0].id = "BarkMaterial";
-            lib2.material[0].instance_effect = new instance_effect();
+            library_materials libmats = new library_materials();
+            libmats.material = new material[1];
+            libmats.material[0] = new material();
+            libmats.material[0].name =
+            libmats.material[0].id = "BarkMaterial";
+            libmats.material[0].instance_effect = new instance_effect();
             // Must match the effect id set below.
-            lib2.material[0].instance_effect.url = "#BarkMaterial-fx";
+            libmats.material[0].instance_effect.url = "#BarkMaterial-fx";
             #endregion
             #region Make Effects
-            library_effects le3 = new library_effects();
-            le3.effect = new effect[1];
-            le3.effect[0] = new effect();
-            le3.effect[0].name =
-            le3.effect[0].id = "BarkMaterial-fx";
-            effectFx_profile_abstractProfile_COMMON le4 = new effectFx_profile_abstractProfile_COMMON();
-            le4.technique = new effectFx_profile_abstractProfile_COMMONTechnique();
-            le4.technique.sid = "standard";
-            effectFx_profile_abstractProfile_COMMONTechniquePhong le5 = new effectFx_profile_abstractProfile_COMMONTechniquePhong();
-            le5.diffuse = new common_color_or_texture_type();
-            common_color_or_texture_typeTexture le6 = new common_color_or_texture_typeTexture();
-            le6.texture = "bark-bitmap";
-            le6.texcoord = "CHANNEL0";
-            le5.diffuse.Item = le6;
-            le5.specular = new common_color_or_texture_type();
-            common_color_or_texture_typeColor le1 = new common_color_or_texture_typeColor();
-            le1.sid = "specular";
-            // le2 and le1 are the same object, so Values set here land in the specular colour.
+            library_effects libeffects = new library_effects();
+            libeffects.effect = new effect[1];
+            libeffects.effect[0] = new effect();
+            libeffects.effect[0].name =
+            libeffects.effect[0].id = "BarkMaterial-fx";
+            effectFx_profile_abstractProfile_COMMON effectCommon = new effectFx_profile_abstractProfile_COMMON();
+            effectCommon.technique = new effectFx_profile_abstractProfile_COMMONTechnique();
+            effectCommon.technique.sid = "standard";
+            effectFx_profile_abstractProfile_COMMONTechniquePhong commonTech = new effectFx_profile_abstractProfile_COMMONTechniquePhong();
+            commonTech.diffuse = new common_color_or_texture_type();
+            common_color_or_texture_typeTexture tex = new common_color_or_texture_typeTexture();
+            tex.texture = "bark-bitmap";
+            tex.texcoord = "CHANNEL0";
+            commonTech.diffuse.Item = tex;
+            commonTech.specular = new common_color_or_texture_type();
+            common_color_or_texture_typeColor color = new common_color_or_texture_typeColor();
+            color.sid = "specular";
             // Unset components stay 0, giving RGBA (0, 0, 0, 1): black specular, full alpha.
-            common_color_or_texture_typeColor le2 = le1;
-            le2.Values = new double[4];
-            le2.Values[3] = 1;
-            le5.specular.Item = le1;
-            le4.technique.Item = le5;
-            le3.effect[0].Items = new effectFx_profile_abstractProfile_COMMON[] { le4 };
+            color.Values = new double[4];
+            color.Values[3] = 1;
+            commonTech.specular.Item = color;
+            effectCommon.technique.Item = commonTech;
+            libeffects.effect[0].Items = new effectFx_profile_abstractProfile_COMMON[] { effectCommon };
             #endregion
 
             #region Visual scenes
@@ -261,8 +259,8 @@ namespace TreeGen.Export
             gnode.ItemsElementName = new ItemsChoiceType2[] { ItemsChoiceType2.matrix };
             vscene.node = new node[1] { gnode };
 
-            library_visual_scenes ls6 = new library_visual_scenes();
-            ls6.visual_scene = new visual_scene[1] { vscene };
+            library_visual_scenes libvis = new library_visual_scenes();
+            libvis.visual_scene = new visual_scene[1] { vscene };
             #endregion
 
             #region Scene
@@ -281,7 +279,7 @@ namespace TreeGen.Export
             #endregion
 
             #region Assembling components
-            c.Items = new object[] { lib0, lib2, le3, lib1, ls6 };
+            c.Items = new object[] { libimg, libmats, libeffects, libgeo, libvis };
             #endregion
 
             #endregion
