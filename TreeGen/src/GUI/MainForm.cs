@@ -509,7 +509,7 @@ namespace TreeGen.GUI
 		{
 			labGeneration.Text = "Generacja: " + sliGeneration.Value;
 		}
-		void xna_MouseUp(object sender, MouseEventArgs e)
+		void ogl_MouseUp(object sender, MouseEventArgs e)
 		{
 			this.lockGL = true;
 		}

@@ -218,9 +218,9 @@ namespace TreeGen.Simulation
         {
             Quaternion q =new Quaternion();
 
-            float track = roll * 0.5f;
-            float fSinRollOver2 = (float)Math.Sin((double)track);
-            float fCosRollOver2 = (float)Math.Cos((double)track);
+            float roll2 = roll * 0.5f;
+            float fSinRollOver2 = (float)Math.Sin((double)roll2);
+            float fCosRollOver2 = (float)Math.Cos((double)roll2);
             
             float pitch2 = pitch * 0.5f;
             float fSinPitchOver2 = (float)Math.Sin((double)pitch2);

@@ -197,9 +197,9 @@ namespace TreeMaker.GUI
 
         private void bShowTree_Click(object sender, EventArgs e)
         {
-            TreeViewForm<BranchData> ss = new TreeViewForm<BranchData>(tree);
+            TreeViewForm<BranchData> tvf = new TreeViewForm<BranchData>(tree);
 
-            ss.ShowDialog(this);
+            tvf.ShowDialog(this);
         }
 
         private void bStop_Click(object sender, EventArgs e)
@@ -542,10 +542,10 @@ namespace TreeMaker.GUI
             // kamera
             GL.MatrixMode(MatrixMode.Modelview);
 
-            Matrix4 cc = Matrix4.LookAt((baseVec + v), v, Vector3.UnitY);
+            Matrix4 cameraLook = Matrix4.LookAt((baseVec + v), v, Vector3.UnitY);
 
 
-            GL.LoadMatrix(ref cc);
+            GL.LoadMatrix(ref cameraLook);
 
             cs.Draw();
 
@@ -585,7 +585,7 @@ namespace TreeMaker.GUI
             ogl.Invalidate();
         }
 
-        private void xna_MouseUp(object sender, MouseEventArgs e)
+        private void ogl_MouseUp(object sender, MouseEventArgs e)
         {
             lockGL = true;
         }

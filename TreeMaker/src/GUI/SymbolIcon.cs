@@ -28,7 +28,7 @@ namespace TreeMaker.GUI
             DoubleBuffered = true;
             Margin = new Padding(3);
             
-            Paint += new PaintEventHandler(DoubleBufferedPanel_Paint);
+            Paint += new PaintEventHandler(SymbolIcon_Paint);
 
             Symbol = sym;
             // The icon takes the size of the symbol's bitmap, so its size is fixed when it is
@@ -38,7 +38,7 @@ namespace TreeMaker.GUI
             //icons are draggable
             AllowDrop = true;
         }
-        private void DoubleBufferedPanel_Paint(object sender, PaintEventArgs e)
+        private void SymbolIcon_Paint(object sender, PaintEventArgs e)
         {
             // Image and the mask give new bitmaps on each read, so each paint releases its own.
             using (Bitmap symImg = Symbol.Image)

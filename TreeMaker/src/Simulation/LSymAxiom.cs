@@ -78,24 +78,24 @@ namespace TreeMaker.Simulation
                 RectangleF rect;
                 using (Bitmap mask = Resources.rect_mask)
                     rect = new RectangleF(0, 0, mask.Width, mask.Height);
-                Font size = new Font(FontFamily.GenericSansSerif, 9);
+                Font font = new Font(FontFamily.GenericSansSerif, 9);
 
                 Bitmap bmp = Resources.rect_green;
                 using (Graphics g = Graphics.FromImage(bmp))
                 {
-                    SizeF stringSize = g.MeasureString("Angle\n" + Angle.ToString(), size, rect.Size);
+                    SizeF stringSize = g.MeasureString("Angle\n" + Angle.ToString(), font, rect.Size);
                     // Shrinks the font by 0.5 pt until the two-line label is strictly shorter than
                     // the tile. For example, starting at 9 pt it tries 8.5, then 8, and so on.
                     while (stringSize.Height >= rect.Height)
                     {
-                        Font smaller = new Font(FontFamily.GenericSansSerif, size.Size - 0.5f);
-                        size.Dispose();
-                        size = smaller;
-                        stringSize = g.MeasureString("Angle\n" + Angle.ToString(), size, rect.Size);
+                        Font smaller = new Font(FontFamily.GenericSansSerif, font.Size - 0.5f);
+                        font.Dispose();
+                        font = smaller;
+                        stringSize = g.MeasureString("Angle\n" + Angle.ToString(), font, rect.Size);
                     }
-                    g.DrawString("Angle\n" + Angle.ToString(), size, Brushes.Black, rect, stringFormat);
+                    g.DrawString("Angle\n" + Angle.ToString(), font, Brushes.Black, rect, stringFormat);
                 }
-                size.Dispose();
+                font.Dispose();
                 stringFormat.Dispose();
                 return bmp;
             }

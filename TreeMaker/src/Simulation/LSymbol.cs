@@ -27,8 +27,8 @@ namespace TreeMaker.Simulation
         public abstract LSymbol Clone();
         public abstract Bitmap Image { get; }
 
-        private int d;
-        public int Iteration { get { return d; } set { d = value; } }
+        private int iteration;
+        public int Iteration { get { return iteration; } set { iteration = value; } }
 
         public enum Roles { Forward, Angle, Push, Pop, Var, Axiom, Scale }
 
