@@ -50,7 +50,7 @@ namespace TreeGen.GUI
 					delegate()
 					{
 						ogl.Invalidate();
-						sliAge.Value = (int)(sliAge.Maximum * ((float)animation.Time / animation.Duration));
+						sliAge.Value = (int)(sliAge.Maximum * (animation.Time / animation.Duration));
 					})
 				);
 			}
@@ -213,7 +213,7 @@ namespace TreeGen.GUI
 				{
 					// Maps the age slider onto generations. With a maximum of 1000, a value of 500
 					// and 6 generations, the age is 3.0.
-					GenerationDraw(tree, ols.Generations.Length * ((float)sliAge.Value / (float)sliAge.Maximum));
+					GenerationDraw(tree, ols.Generations.Length * ((float)sliAge.Value / sliAge.Maximum));
 				}
 				else
 				{
@@ -286,7 +286,7 @@ namespace TreeGen.GUI
 							// Older branches get thicker. With 5 generations, age 3.5 and
 							// generation 1, this gives 2.5 / 5 * 0.2 = 0.1 times Scale. The 0.01
 							// floor keeps the newest branches visible.
-							r = Math.Max(((float)age - child.Value.Generation) / ols.Generations.Length * 0.2f * child.Value.Scale, 0.01f);
+							r = Math.Max((age - child.Value.Generation) / ols.Generations.Length * 0.2f * child.Value.Scale, 0.01f);
 						}
 						else
 						{

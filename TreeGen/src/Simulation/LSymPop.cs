@@ -42,9 +42,7 @@ namespace TreeGen.Simulation
         /// </summary>
         public override LSymbol Clone()
         {
-            LSymPop clone = new LSymPop();
-
-            return clone;
+            return new LSymPop();
         }
 
         public override string ToString()

@@ -40,9 +40,7 @@ namespace TreeGen.Simulation
 
         public override LSymbol Clone()
         {
-            LSymPush clone = new LSymPush();
-
-            return clone;
+            return new LSymPush();
         }
 
         public override string ToString()

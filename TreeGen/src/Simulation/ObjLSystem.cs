@@ -219,16 +219,16 @@ namespace TreeGen.Simulation
             Quaternion q =new Quaternion();
 
             float roll2 = roll * 0.5f;
-            float fSinRollOver2 = (float)Math.Sin((double)roll2);
-            float fCosRollOver2 = (float)Math.Cos((double)roll2);
+            float fSinRollOver2 = (float)Math.Sin(roll2);
+            float fCosRollOver2 = (float)Math.Cos(roll2);
             
             float pitch2 = pitch * 0.5f;
-            float fSinPitchOver2 = (float)Math.Sin((double)pitch2);
-            float fCosPitchOver2 = (float)Math.Cos((double)pitch2);
+            float fSinPitchOver2 = (float)Math.Sin(pitch2);
+            float fCosPitchOver2 = (float)Math.Cos(pitch2);
             
             float yaw2 = yaw * 0.5f;
-            float fSinYawOver2 = (float)Math.Sin((double)yaw2);
-            float fCosYawOver2 = (float)Math.Cos((double)yaw2);
+            float fSinYawOver2 = (float)Math.Sin(yaw2);
+            float fCosYawOver2 = (float)Math.Cos(yaw2);
             
             q.X = fCosYawOver2 * fSinPitchOver2 * fCosRollOver2 + fSinYawOver2 * fCosPitchOver2 * fSinRollOver2;
             q.Y = fSinYawOver2 * fCosPitchOver2 * fCosRollOver2 - fCosYawOver2 * fSinPitchOver2 * fSinRollOver2;

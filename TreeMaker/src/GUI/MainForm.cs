@@ -83,7 +83,7 @@ namespace TreeMaker.GUI
                                 // System.Timers raises Elapsed on a worker thread, so the slider
                                 // and the GL control are only touched through Invoke. With Maximum
                                 // 1000, Time 2500 and Duration 5000, the slider moves to 500.
-                                sliAge.Value = (int)(sliAge.Maximum * ((float)animation.Time/animation.Duration));
+                                sliAge.Value = (int)(sliAge.Maximum * (animation.Time/animation.Duration));
                             }
                         )
                     );
@@ -257,7 +257,7 @@ namespace TreeMaker.GUI
             {
                 if (animation.Status == AnimationTimer.AnimationStatus.Play)
                 {
-                    GenerationDraw(tree, (ols.MaxAge) * ((float)animation.Time / animation.Duration));
+                    GenerationDraw(tree, (ols.MaxAge) * (animation.Time / animation.Duration));
                 }
                 else
                 {
@@ -307,7 +307,7 @@ namespace TreeMaker.GUI
             statNumVert.Text = renderer.GetVertexCount().ToString();
 
             // Shows the slider age even during playback.
-            statAge.Text = string.Format("{0:0.000}",((float)sliAge.Value / (float)sliAge.Maximum * ols.MaxAge));
+            statAge.Text = string.Format("{0:0.000}",((float)sliAge.Value / sliAge.Maximum * ols.MaxAge));
 
             renderer.Update();
             renderer.Render();
@@ -328,7 +328,7 @@ namespace TreeMaker.GUI
                     // Thickness grows with time since the branch appeared, and RadMin is its lower
                     // bound. With age 3, generation 1, MaxAge 4, RadMax 0.5 and Scale 1, the
                     // radius is 2/4*0.5 = 0.25.
-                    radius = (float)Math.Max(((age - item.Value.Generation) / ols.MaxAge) * settings.RadMax * item.Value.Scale,
+                    radius = Math.Max(((age - item.Value.Generation) / ols.MaxAge) * settings.RadMax * item.Value.Scale,
                                          settings.RadMin);
                 }
                 else

@@ -45,8 +45,7 @@ namespace TreeMaker.Simulation
 
         public override LSymbol Clone()
         {
-            LSymAxiom sym = new LSymAxiom();
-            return sym;
+            return new LSymAxiom();
         }
         public override string ToString()
         {

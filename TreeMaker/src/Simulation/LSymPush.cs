@@ -42,8 +42,7 @@ namespace TreeMaker.Simulation
         /// </summary>
         public override LSymbol Clone()
         {
-            LSymPush push = new LSymPush();
-            return push;
+            return new LSymPush();
         }
 
         public override string ToString()

@@ -247,10 +247,9 @@ namespace TreeMaker.Visualization
         }
         public Vector2 Project(Vector3 source, Matrix4 projection, Matrix4 modelView, Vector2 window)
         {
-            Matrix4 modelProjection = modelView;
             // OpenTK uses row vectors, so the modelview matrix is multiplied before the
             // projection.
-            modelProjection = Matrix4.Mult(modelProjection, projection);
+            Matrix4 modelProjection = Matrix4.Mult(modelView, projection);
             Vector3 result = Vector3.Transform(source, modelProjection);
             // Vector3.Transform drops w, so w is computed separately for the perspective divide.
             float w = source.X * modelProjection.M14 + source.Y * modelProjection.M24 + source.Z * modelProjection.M34 + modelProjection.M44;
